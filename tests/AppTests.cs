@@ -67,6 +67,8 @@ public class AppTests
         sys.InsertTDefCol(tblid, "Name");
         Assert.Equal(new[] { "No", "Name" }, Column(sys.GetTDefCol(tblid), "FColName"));
         Assert.Equal(new[] { sys.GetTDefColFColID(tblid, "Name") }, Column(sys.GetTDefCol(tblid, "Name"), "FColID"));
+        sys.InsertTDefTbl(2, "Misc");
+        sys.InsertTDefCol(int.Parse(sys.GetTDefTblID(2, "Misc")), "Code");
         Assert.Equal(new[] { "Item", "Item" }, Column(sys.GetTDefColByFDBID(1), "FTblName"));
         Assert.True(sys.DeleteTDefCol(tblid, "No"));
         Assert.Equal(new[] { "2" }, Column(sys.GetTableColumns(), "FDBTypeID"));
@@ -85,6 +87,7 @@ public class AppTests
         Assert.Equal(new[] { "No", "Name" }, Column(sys.GetTDefRelaColumnsByFDstTblName("Item"), "FSrcColName"));
         Assert.Equal(new[] { "Name" }, Column(sys.GetTDefRelaByFColID(2, "Item", "ItemName"), "FSrcColName"));
         Assert.Equal(new[] { "Misc" }, Column(sys.GetTDefRelaByFColID(1, "Other", "No"), "FDstTblName"));
+        Assert.False(sys.DeleteTDefRela("Name", "ItemNo"));
         Assert.True(sys.DeleteTDefRela("No", "ItemNo"));
         Assert.Equal(new[] { "Name" }, Column(sys.GetTDefRela(), "FSrcColName"));
         Assert.True(sys.DeleteAllTDefRela());
