@@ -20,6 +20,7 @@ int tblid = int.Parse(app.GetTDefTblID(int.Parse(app.GetFDBID(1)), table));
 foreach (DataRow col in source.GetDataColumns(table).Tables[0].Rows)
 {
     app.InsertTDefCol(tblid, Convert.ToString(col["COLUMN_NAME"]));
+    Console.WriteLine(table + "." + col["COLUMN_NAME"]);
 }
 app.InsertTDefRela(1, table, "No", 2, "Item", "ItemNo");
 app.InsertTDefRela(1, table, "Name", 2, "Item", "ItemName");
